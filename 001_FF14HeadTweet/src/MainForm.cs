@@ -137,7 +137,15 @@ namespace FF14HeadTweet
             if ("PIN取得".Equals(this.btnPIN.Text))
             {
                 //PIN取得ページを開く。
-                Process.Start(oauthSession.AuthorizeUri.ToString());
+                try
+                {
+                    Process.Start(oauthSession.AuthorizeUri.ToString());
+                }
+                catch (System.ComponentModel.Win32Exception)
+                {
+                    //Mono(Linux)ではURLを直接開けないため、xdg-openで開く。
+                    Process.Start("xdg-open", oauthSession.AuthorizeUri.ToString());
+                }
                 //PIN設定できるようにする。
                 this.btnPINSet.Enabled = true;
             }

@@ -34,7 +34,7 @@ namespace FF14HeadTweet
             td.Settings.StartWhenAvailable = true;
             //アクションの設定
             String path= Directory.GetCurrentDirectory();
-            if (!path.EndsWith(@"\")||
+            if (!path.EndsWith(@"\")&&
                 !path.EndsWith("/"))
             {
                 path = path + @"\";
