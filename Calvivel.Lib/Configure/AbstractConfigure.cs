@@ -22,7 +22,7 @@ namespace Calvivel.Lib.Configure
         /// <returns>設定情報</returns>
         public static T LoadXMLConfigure<T>(string path) where T : AbstractConfigure, new()
         {
-            T config = new T();
+            T config;
             //ファイルがあれば読み込む。
             if (File.Exists(path))
             {
@@ -30,6 +30,10 @@ namespace Calvivel.Lib.Configure
                 {
                     config = (T)new XmlSerializer(typeof(T)).Deserialize(fs);
                 }
+            }
+            else
+            {
+                config = new T();
             }
             config.path = path;
             return config;

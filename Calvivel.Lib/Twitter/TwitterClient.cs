@@ -24,8 +24,7 @@ namespace Calvivel.Lib.Twitter
         /// <param name="message">ツイート本文</param>
         /// <param name="imageFile">画像ファイル</param>
         /// <param name="pin">固定ツイートにするかどうか</param>
-        /// <returns>ツイートのID</returns>
-        public long TweetWithImage(string message, string imageFile, bool pin)
+        public void TweetWithImage(string message, string imageFile, bool pin)
         {
             //画像のアップロード。
             MediaUploadResult media = this.tokens.Media.Upload(media: new FileInfo(imageFile));
@@ -36,7 +35,6 @@ namespace Calvivel.Lib.Twitter
             {
                 this.tokens.Account.PinTweet(id: status.Id);
             }
-            return status.Id;
         }
     }
 }

@@ -88,8 +88,9 @@ namespace CoreTweet
         internal static string Write(string kind, string name, string text)
         {
             Directory.CreateDirectory(Path.Combine("twitter", kind));
-            File.WriteAllText(GetPath(kind, name), text);
-            return GetPath(kind, name);
+            string path = GetPath(kind, name);
+            File.WriteAllText(path, text);
+            return path;
         }
 
         /// <summary>

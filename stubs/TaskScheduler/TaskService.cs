@@ -51,15 +51,13 @@ namespace Microsoft.Win32.TaskScheduler
     {
         internal const string DIR = "tasks";
 
-        public Task RegisterTaskDefinition(string path, TaskDefinition definition)
+        public void RegisterTaskDefinition(string path, TaskDefinition definition)
         {
-            Task task = new Task { Name = path, Definition = definition };
             Directory.CreateDirectory(DIR);
             using (FileStream fs = new FileStream(GetFile(path), FileMode.Create))
             {
-                new XmlSerializer(typeof(Task)).Serialize(fs, task);
+                new XmlSerializer(typeof(Task)).Serialize(fs, new Task { Name = path, Definition = definition });
             }
-            return task;
         }
 
         public void DeleteTask(string name, bool exceptionOnNotExists)
