@@ -34,7 +34,8 @@ namespace FF14HeadTweet
             InitializeComponent();
             //設定ファイルロード。
             config= AbstractConfigure.LoadXMLConfigure<Configure>("data/config.xml");
-            // The OAuth session is created once per form. The URL opened in btnPIN_Click and the
+            // The OAuth session is created here and again on reset, as a request token is exchanged
+            // only once. The URL opened in btnPIN_Click and the
             // GetTokens call in btnPINSet_Click must use this same session, so a PIN only works
             // against the session that produced its authorize page.
             tsManager = new TaskScheduleManager();
@@ -157,6 +158,8 @@ namespace FF14HeadTweet
                 // state.
                 config.AccessTokenSecret = "";
                 config.SaveXMLConfigure();
+                //交換済みのセッションでは認証できないため、セッション情報を初期化し直す。
+                this.oauthSession = CoreTweet.OAuth.Authorize("YOUR_CONSUMER_KEY", "YOUR_CONSUMER_SECRET", "oob");
                 this.SetPINCondition();
             }
         }
@@ -504,6 +507,8 @@ namespace FF14HeadTweet
             
 
             image.Save("test.png", ImageFormat.Png);
+            g.Dispose();
+            image.Dispose();
         }
     }
 }

@@ -8,14 +8,16 @@ namespace FF14HeadTweetTask
     {
         static void Main(string[] args)
         {
-            // Any exception escaping Run is swallowed, so the process always exits normally.
+            // Any exception escaping Run is logged, and the process exits with code 1.
             try
             {
                 Executer ex = new Executer();
                 ex.Run();
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                Util.WriteLog("E", "自動ツイートの実行時に例外が発生しました。", e);
+                Environment.ExitCode = 1;
             }
         }
     }

@@ -1,8 +1,10 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Calvivel.Lib.Configure;
+using CoreTweet;
 using FF14HeadTweetCommon;
 using Xunit;
 
@@ -56,14 +58,20 @@ namespace FF14HeadTweet.Tests
         }
 
         [Fact]
-        public void PINButtonResetsTokensThenOpensTheAuthorizePage()
+        public void PINButtonResetsTokensThenOpensANewAuthorizePage()
         {
-            Configure c = AbstractConfigure.LoadXMLConfigure<Configure>("data/config.xml");
-            c.AccessToken = "token";
-            c.AccessTokenSecret = "secret";
-            c.SaveXMLConfigure();
             using (MainForm form = Open())
             {
+                //承認ページのPIN。
+                Func<OAuth.OAuthSession> session = () => Field<OAuth.OAuthSession>(form, "oauthSession");
+                Func<string> pin = () => Regex.Match(File.ReadAllText(session().AuthorizeUri.LocalPath), "PIN: <b>([0-9]+)").Groups[1].Value;
+                //PIN設定と同じく認証済みにする。
+                OAuth.GetTokens(session(), pin());
+                Configure config = Field<Configure>(form, "config");
+                config.AccessToken = "token";
+                config.AccessTokenSecret = "secret";
+                Call(form, "SetPINCondition");
+
                 Call(form, "btnPIN_Click", form, EventArgs.Empty);
                 Configure saved = AbstractConfigure.LoadXMLConfigure<Configure>("data/config.xml");
                 Assert.Equal("", saved.AccessToken + saved.AccessTokenSecret);
@@ -71,6 +79,8 @@ namespace FF14HeadTweet.Tests
 
                 Call(form, "btnPIN_Click", form, EventArgs.Empty);
                 Assert.True(Field<Button>(form, "btnPINSet").Enabled);
+                //同じ実行のうちでも、新しい承認ページのPINで認証できる。
+                Assert.NotNull(OAuth.GetTokens(session(), pin()));
             }
         }
 
