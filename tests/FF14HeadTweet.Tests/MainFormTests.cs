@@ -11,7 +11,7 @@ using Xunit;
 namespace FF14HeadTweet.Tests
 {
     /// <summary>
-    /// 設定画面（J1, J6, J7, J8とJ9の検査）。
+    /// 設定画面の検査。
     /// </summary>
     public class MainFormTests : WorkFolder
     {

@@ -15,7 +15,7 @@ using Xunit;
 namespace FF14HeadTweet.Tests
 {
     /// <summary>
-    /// ツイート（J8とJ10）。Lodestoneの代替をプロキシにして、CoreTweetの代替に認証したトークンで行う。
+    /// ツイート（いますぐ更新と自動ツイート）。Lodestoneの代替をプロキシにして、CoreTweetの代替に認証したトークンで行う。
     /// </summary>
     public class TweetTests : WorkFolder
     {
