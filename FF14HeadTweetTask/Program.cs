@@ -11,8 +11,8 @@ namespace FF14HeadTweetTask
             // Any exception escaping Run is logged, and the process exits with code 1.
             try
             {
-                Executer ex = new Executer();
-                ex.Run();
+                Executer executer = new Executer();
+                executer.Run();
             }
             catch (Exception e)
             {
